@@ -479,7 +479,7 @@ namespace EscapeFromTrashIsland
             else
             {
                 if (ob[22].room == cp) // savage is here
-                    if (direc == 3) // west
+                    if (direc == 2) // east
                     {
                         szActionDescription += "The savage will not let you pass!\n";
                         return;
